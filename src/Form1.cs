@@ -1,0 +1,96 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using Microsoft.Win32;
+namespace 简体中文美式键盘
+{
+    public class Form1 : Form
+    {
+        private IContainer components;
+        private Button buttonAddInPut;
+
+        public Form1()
+        {
+            this.InitializeComponent();
+            this.Text = "Windows 10 1903 添加简体中文美式键盘 By galravex";
+        }
+
+        private void ButtonAddInPut_Click(object sender, EventArgs e)
+        {
+            RegistryKey local = Registry.CurrentUser;
+
+            // OpenSubKey returns null when the key is absent, and the SetValue call below would
+            // then throw. The same applies to the next two keys.
+            RegistryKey SUB1 = local.OpenSubKey(@"Keyboard Layout\Substitutes", true);
+
+            SUB1.SetValue("00000804", "00000409");
+            SUB1.Close();
+
+            SUB1 = local.OpenSubKey(@"Control Panel\International\User Profile", true);
+
+            SUB1.SetValue("InputMethodOverride", "0804:00000409");
+            SUB1.Close();
+
+            SUB1 = local.OpenSubKey(@"Control Panel\International\User Profile\zh-Hans-CN",
+                true);
+            // Other Simplified Chinese layouts are numbered from 2 upward in the order
+            // GetValueNames returns them. With three other entries, for example, they get 2, 3 and
+            // 4.
+            int order = 2;
+            foreach (var valueName in SUB1.GetValueNames())
+            {
+                if (valueName.Contains("0804:") && valueName != "0804:00000409")
+                {
+                    SUB1.SetValue(valueName, order);
+
+                    order++;
+                }
+            }
+            // Written after the loop so this layout always ends up at position 1, even though it
+            // was skipped while the other layouts were renumbered.
+            SUB1.SetValue("0804:00000409", 1);
+            SUB1.Close();
+            local.Close();
+
+            this.buttonAddInPut.Enabled = false;
+            MessageBox.Show("简体中文美式键盘已添加完成,重新启动电脑后生效!");
+            // The changes only take effect after a restart, so the tool closes once the message is
+            // dismissed.
+            Application.Exit();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (this.components != null))
+            {
+                this.components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.buttonAddInPut = new Button();
+            base.SuspendLayout();
+            this.buttonAddInPut.Location = new Point(0xb7, 0x7d);
+            this.buttonAddInPut.Name = "buttonAddInPut";
+            this.buttonAddInPut.Size = new Size(0xb9, 0x24);
+            this.buttonAddInPut.TabIndex = 0;
+            this.buttonAddInPut.Text = "添加简体中文美式键盘";
+            this.buttonAddInPut.UseVisualStyleBackColor = true;
+            this.buttonAddInPut.Click += new EventHandler(this.ButtonAddInPut_Click);
+            base.AutoScaleDimensions = new SizeF(8f, 20f);
+            base.AutoScaleMode = AutoScaleMode.Font;
+            base.ClientSize = new Size(550, 0x11f);
+            base.Controls.Add(this.buttonAddInPut);
+            base.Font = new Font("微软雅黑", 10.5f, FontStyle.Regular, GraphicsUnit.Point, 0x86);
+            base.Margin = new Padding(3, 5, 3, 5);
+            base.MaximizeBox = false;
+            base.Name = "Form1";
+            base.StartPosition = FormStartPosition.CenterScreen;
+            base.ResumeLayout(false);
+
+        }
+    }
+}
