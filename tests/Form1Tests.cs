@@ -15,16 +15,13 @@ namespace 简体中文美式键盘
             local.CreateSubKey(@"Keyboard Layout\Substitutes").Close();
             local.CreateSubKey(Profile).Close();
             local.DeleteSubKeyTree(Profile + @"\zh-Hans-CN", false);
+            string[] others;
             using (RegistryKey key = local.CreateSubKey(Profile + @"\zh-Hans-CN"))
             {
                 key.SetValue("0804:00000804", 1);
                 key.SetValue("0804:E0200804", 2);
                 key.SetValue("CachedLanguageName", "@Winlangdb.dll,-1100");
                 key.SetValue("0804:00000409", 3);
-            }
-            string[] others;
-            using (RegistryKey key = local.OpenSubKey(Profile + @"\zh-Hans-CN"))
-            {
                 others = key.GetValueNames()
                     .Where(n => n.StartsWith("0804:") && n != "0804:00000409").ToArray();
             }
