@@ -20,19 +20,18 @@ namespace 简体中文美式键盘
         {
             RegistryKey local = Registry.CurrentUser;
 
-            // OpenSubKey returns null when the key is absent, and the SetValue call below would
-            // then throw. The same applies to the next two keys.
-            RegistryKey SUB1 = local.OpenSubKey(@"Keyboard Layout\Substitutes", true);
+            // CreateSubKey opens the key, or creates it when it is absent, as are the next two keys.
+            RegistryKey SUB1 = local.CreateSubKey(@"Keyboard Layout\Substitutes", true);
 
             SUB1.SetValue("00000804", "00000409");
             SUB1.Close();
 
-            SUB1 = local.OpenSubKey(@"Control Panel\International\User Profile", true);
+            SUB1 = local.CreateSubKey(@"Control Panel\International\User Profile", true);
 
             SUB1.SetValue("InputMethodOverride", "0804:00000409");
             SUB1.Close();
 
-            SUB1 = local.OpenSubKey(@"Control Panel\International\User Profile\zh-Hans-CN",
+            SUB1 = local.CreateSubKey(@"Control Panel\International\User Profile\zh-Hans-CN",
                 true);
             // Other Simplified Chinese layouts are numbered from 2 upward in the order
             // GetValueNames returns them. With three other entries, for example, they get 2, 3 and

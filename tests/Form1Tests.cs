@@ -8,11 +8,17 @@ namespace 简体中文美式键盘
     {
         const string Profile = @"Control Panel\International\User Profile";
 
-        [Fact]
-        public void ClickAddsUsLayoutFirstAndRenumbersTheOthers()
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void ClickAddsUsLayoutFirstAndRenumbersTheOthers(bool substitutesExist)
         {
             RegistryKey local = Registry.CurrentUser;
-            local.CreateSubKey(@"Keyboard Layout\Substitutes").Close();
+            local.DeleteSubKeyTree(@"Keyboard Layout\Substitutes", false);
+            if (substitutesExist)
+            {
+                local.CreateSubKey(@"Keyboard Layout\Substitutes").Close();
+            }
             local.CreateSubKey(Profile).Close();
             local.DeleteSubKeyTree(Profile + @"\zh-Hans-CN", false);
             string[] others;
