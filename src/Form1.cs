@@ -21,35 +21,35 @@ namespace 简体中文美式键盘
             RegistryKey local = Registry.CurrentUser;
 
             // CreateSubKey opens the key, or creates it when it is absent, as are the next two keys.
-            RegistryKey SUB1 = local.CreateSubKey(@"Keyboard Layout\Substitutes", true);
+            RegistryKey subKey = local.CreateSubKey(@"Keyboard Layout\Substitutes", true);
 
-            SUB1.SetValue("00000804", "00000409");
-            SUB1.Close();
+            subKey.SetValue("00000804", "00000409");
+            subKey.Close();
 
-            SUB1 = local.CreateSubKey(@"Control Panel\International\User Profile", true);
+            subKey = local.CreateSubKey(@"Control Panel\International\User Profile", true);
 
-            SUB1.SetValue("InputMethodOverride", "0804:00000409");
-            SUB1.Close();
+            subKey.SetValue("InputMethodOverride", "0804:00000409");
+            subKey.Close();
 
-            SUB1 = local.CreateSubKey(@"Control Panel\International\User Profile\zh-Hans-CN",
+            subKey = local.CreateSubKey(@"Control Panel\International\User Profile\zh-Hans-CN",
                 true);
             // Other Simplified Chinese layouts are numbered from 2 upward in the order
             // GetValueNames returns them. With three other entries, for example, they get 2, 3 and
             // 4.
             int order = 2;
-            foreach (var valueName in SUB1.GetValueNames())
+            foreach (var valueName in subKey.GetValueNames())
             {
                 if (valueName.Contains("0804:") && valueName != "0804:00000409")
                 {
-                    SUB1.SetValue(valueName, order);
+                    subKey.SetValue(valueName, order);
 
                     order++;
                 }
             }
             // Written after the loop so this layout always ends up at position 1, even though it
             // was skipped while the other layouts were renumbered.
-            SUB1.SetValue("0804:00000409", 1);
-            SUB1.Close();
+            subKey.SetValue("0804:00000409", 1);
+            subKey.Close();
             local.Close();
 
             this.buttonAddInPut.Enabled = false;
