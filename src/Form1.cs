@@ -72,16 +72,16 @@ namespace 简体中文美式键盘
         {
             this.buttonAddInPut = new Button();
             base.SuspendLayout();
-            this.buttonAddInPut.Location = new Point(0xb7, 0x7d);
+            this.buttonAddInPut.Location = new Point(183, 125);
             this.buttonAddInPut.Name = "buttonAddInPut";
-            this.buttonAddInPut.Size = new Size(0xb9, 0x24);
+            this.buttonAddInPut.Size = new Size(185, 36);
             this.buttonAddInPut.TabIndex = 0;
             this.buttonAddInPut.Text = "添加简体中文美式键盘";
             this.buttonAddInPut.UseVisualStyleBackColor = true;
             this.buttonAddInPut.Click += new EventHandler(this.ButtonAddInPut_Click);
             base.AutoScaleDimensions = new SizeF(8f, 20f);
             base.AutoScaleMode = AutoScaleMode.Font;
-            base.ClientSize = new Size(550, 0x11f);
+            base.ClientSize = new Size(550, 287);
             base.Controls.Add(this.buttonAddInPut);
             base.Font = new Font("微软雅黑", 10.5f, FontStyle.Regular, GraphicsUnit.Point, 0x86);
             base.Margin = new Padding(3, 5, 3, 5);
