@@ -19,7 +19,6 @@ namespace 简体中文美式键盘
             {
                 local.CreateSubKey(@"Keyboard Layout\Substitutes").Close();
             }
-            local.CreateSubKey(Profile).Close();
             local.DeleteSubKeyTree(Profile + @"\zh-Hans-CN", false);
             string[] others;
             using (RegistryKey key = local.CreateSubKey(Profile + @"\zh-Hans-CN"))
