@@ -20,7 +20,7 @@ namespace 简体中文美式键盘
         {
             RegistryKey local = Registry.CurrentUser;
 
-            // CreateSubKey opens the key, or creates it when it is absent, as are the next two keys.
+            // CreateSubKey opens the key, or creates it when it is absent; so do the next two calls.
             RegistryKey subKey = local.CreateSubKey(@"Keyboard Layout\Substitutes", true);
 
             subKey.SetValue("00000804", "00000409");
